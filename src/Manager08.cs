@@ -29,7 +29,7 @@ public class Manager08 : GameManager {
     private int event_kushiya = new int () ;
     private int check_asagao = new int () ;
     private int make_asagao = new int () ;
-    public St08_Input_01 st08_input_01 ;
+    public St08_Input_02 st08_input_01 ;
     public GameObject st08_input_obj_01 ;
     private IEnumerator invoke_check_01 ;
     public St08_Input_02 st08_input_02 ;

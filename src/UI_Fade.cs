@@ -21,7 +21,7 @@ public class UI_Fade : MonoBehaviour {
     /// </summary>
     /// <param name="duration"></param>
     /// <returns></returns>
-    public System.Collections.IEnumerator FadeIn(float duration, float alpha = 0f) {
+    public System.Collections.IEnumerator FadeIn(float duration = 1.0f, float alpha = 0f) {
         // While the fade is covering the screen its collider, if there is one, is turned on.
         if (this.tween.GetComponent<Collider2D>() != null) { // 当たり判定取得
             Collider2D col = this.tween.GetComponent<Collider2D>();
