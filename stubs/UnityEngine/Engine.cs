@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -125,7 +126,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main { get { return Player.Find<Camera>(); } }
+		public static Camera main { get { return Player.objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null); } }
 
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray { origin = ScreenToWorldPoint(position) }; }
 
