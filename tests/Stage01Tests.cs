@@ -1,0 +1,101 @@
+using UnityEngine;
+using Xunit;
+
+public class Stage01Tests : Play
+{
+	[Fact]
+	public void Stage01_PlaysFromIntroToClear()
+	{
+		Load("Stage01", 6);
+		Assert.Equal("Intro_01 0", Line());
+		Close();
+		Tap("Sc00_Poster");
+		Wait(1.5f);
+		Close();
+		Wait(2.5f);
+		Assert.Equal("Intro_03 0", Line());
+		Close();
+		Hold("item_firework_01");
+		Tap("St01_Neko_01");
+		Next();
+		Assert.True(game.item.ItemHaving("item_bottle_01"));
+		Close();
+		Tap("Btn_Back");
+		Hold("item_bottle_01");
+		Tap("St01_Ototo_01");
+		Wait(3);
+		Assert.Equal("Intro_04 0", Line());
+		Close();
+		Wait(1.5f);
+		Close();
+		Wait(2.5f);
+		Close();
+		Wait(5.5f);
+		Assert.Equal("Intro_07 0", Line());
+		Assert.True(Active("Sc00_Light_01"));
+		Close();
+		Tap("Sc00_Move");
+		Wait(3);
+		Assert.Equal(1, game.screen.now_screen);
+		Assert.Equal("Event_01 0", Line());
+		Close();
+		Tap("Btn_Right");
+		Wait(1.5f);
+		Assert.Equal("Event_02 0", Line());
+		Close();
+		Wait(2.5f);
+		Assert.Equal("Event_02 10", Line());
+		Close();
+		Tap("Sc02_Bench");
+		Next();
+		Wait(2.5f);
+		Assert.Equal("Event_03 10", Line());
+		Close();
+		Hold("item_bottle_02");
+		Tap("St01_Ototo_03");
+		Assert.True(game.item.ItemHaving("item_bottle_03"));
+		Close();
+		Tap("Btn_Back");
+		Room(3);
+		Hold("item_bottle_03");
+		Tap("Sc03_Kusuri");
+		Assert.Equal("Event_04 0", Line());
+		Close();
+		Room(2);
+		Assert.Equal("Event_06 0", Line());
+		Close();
+		Hold("item_bottle_03");
+		Tap("St01_Use_Bottle_03");
+		Next();
+		Close();
+		// The food puzzle: a wrong set resets, food 1 and food 5 twice passes.
+		foreach(int food in new[] { 3, 3, 5 }) Tap("St01_Food_0" + (food + 1));
+		Wait(1.5f);
+		Assert.Equal("Stage 18", Line());
+		Assert.False(Active("St01_Get_Food_01"));
+		Close();
+		Tap("St01_Food_02");
+		Tap("St01_Food_02");
+		Assert.False(Active("St01_Get_Food_02"));
+		Tap("St01_Food_06");
+		Tap("St01_Food_06");
+		Wait(1.5f);
+		Assert.Equal("Item_02 0", Line());
+		Next();
+		Assert.True(game.item.ItemHaving("item_foods_01"));
+		Close();
+		Tap("Btn_Back");
+		Hold("item_foods_01");
+		Tap("St01_Ototo_02");
+		Wait(3.5f);
+		Assert.Equal("Clear 0", Line());
+		Close();
+		Wait(1.5f);
+		Assert.Equal("Clear 10", Line());
+		Close();
+		Wait(1.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt("ClearStage1"));
+		Assert.True(Active("Clear_Panel"));
+		Assert.Contains("stage=1", Assert.Single(server.reports));
+	}
+}
