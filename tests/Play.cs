@@ -63,6 +63,19 @@ public abstract class Play : IDisposable
 		Assert.Equal(item_name, game.item.item_state);
 	}
 
+	/// <summary>One mini-game round: the shown target's foods onto the skewer, right or wrong.</summary>
+	protected void Round(St06_MiniGame game, bool right = true)
+	{
+		int dishes = game.dish_foods.Count(d => d.activeSelf);
+		int[] target = game.target_num.Take(dishes).Select(t => t.GetNowSpriteNum()).ToArray();
+		if(!right) target = new[] { 4 }.Concat(new int[dishes - 1]).ToArray();
+		for(int d = 0; d < dishes; d++)
+		{
+			for(int n = 0; n < target[d]; n++) Tap(game.dish_foods[d].name);
+		}
+		Wait(0.6f);
+	}
+
 	/// <summary>The room by the game's own move (as Start does with start_location).</summary>
 	protected void Room(int num) { host.Press("LocationMove", num.ToString()); }
 }
