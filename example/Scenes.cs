@@ -61,7 +61,7 @@ public partial class SceneHost
 		foreach(string ex in Words(spec.extra))
 		{
 			string[] p = ex.Split(':');
-			foreach(Type t in kit) Add(Make(p[p.Length - 1], p.Length == 2 ? rooms[int.Parse(p[0])] : stage_root), t);
+			Make(p[p.Length - 1], p.Length == 2 ? rooms[int.Parse(p[0])] : stage_root, true, kit);
 		}
 		Fill(manager, string.Empty, sizes_now, names);
 		foreach(string name in Words(spec.off)) Find(name).SetActive(false);

@@ -158,19 +158,17 @@ public partial class SceneHost
 		{
 			type = typeof(Manager08),
 			sizes = "st08_ohineri:3 st08_tanukichi:3 st08_ame:4 st08_book_page:4 sc00_light:6 input_objs:3",
-			names = "st08_ohineri[0]=St08_Ohineri_02 st08_neko[0]=St08_Neko st08_tanukichi[0]=St08_Tanukichi",
+			names = "st08_ohineri[0]=St08_Ohineri_02 st08_ohineri[1]=St08_Ohineri_01 st08_neko[0]=St08_Neko st08_tanukichi[0]=St08_Tanukichi",
 			extra = "St08_Guide St08_Uriko St08_Kusuri St08_Kushiya 7:Sc07_Stage Up_Ohineri_01 Up_Book_02 St08_Osen St08_Ama Btn_Yes Btn_No",
 			ups = "St08_Open_Book St08_Open_Ohineri Sc07_Counter Sc07_Stage St08_LastFirework",
-			off = "St08_Ohineri_02 St08_Ohineri_03 St08_Neko_02 St08_Tanukichi_03 St08_Kushi Sc07_Counter St08_Book_Page_03 St08_Book_Page_04 "
+			off = "St08_Ohineri_01 St08_Ohineri_03 St08_Neko_02 St08_Tanukichi_03 St08_Kushi Sc07_Counter St08_Book_Page_03 St08_Book_Page_04 "
 				+ "Order_Obj Order_Base Order_Text Btn_Order",
 			nocol = "St08_Origami_02 Sc07_Drawer_Close",
 			setup = h =>
 			{
 				Manager08 m = h.M<Manager08>();
 				// The paper twist shows with the rain; the second origami lies in the locked drawer.
-				m.st08_ohineri[0].SetActive(true);
 				m.st08_ohineri[0].transform.parent = m.st08_ohineri[1].transform;
-				m.st08_ohineri[1].SetActive(false);
 				m.st08_origami[1].transform.parent = m.up_screen.sc07_drawer_open[0].transform;
 				h.Find("Up_Ohineri_01").transform.parent = h.Find("item_ohineri_01").transform;
 				h.Find("Up_Book_02").transform.parent = h.Find("item_book_02").transform;

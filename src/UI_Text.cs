@@ -10,28 +10,31 @@ public class UI_Text : MonoBehaviour {
     public TextEvent now_event { get; set; } // 表示中のテキストイベント
     public bool text_completed { get; set; } // 行の表示が終わったか
     public string text_gimmic { get; set; } // 行のギミックタグ
-    private int scroll_id; // 送り中の表示の番号(止めると変わる)
+    private IEnumerator scroll; // 送り中の表示
 
     /// <summary>
-    /// 文字送りを止める
+    /// 文字送りを止める(送りを待っているTextRunも止まる)
     /// </summary>
     public void StopScroll() {
-        scroll_id++;
+        if(scroll != null) { SingletonMonoBehaviour<GameManager>.Instance.StopCoroutine(scroll); }
+        scroll = null;
     }
 
     /// <summary>
-    /// text_num行目を1文字ずつ表示する
+    /// text_num行目を1文字ずつ表示する(GameManagerのコルーチンとして動く)
     /// </summary>
     public IEnumerator TextScrollShow(UILabel label, TextEvent text_event, int text_num) {
         StopScroll();
-        int id = scroll_id;
-        string text = SetLine(text_event, text_num);
+        scroll = Scroll(label, SetLine(text_event, text_num));
+        return scroll;
+    }
+
+    private IEnumerator Scroll(UILabel label, string text) {
         text_completed = false;
         label.text = string.Empty;
         for(int i = 0; i < text.Length; i++) {
             label.text += text[i];
             yield return new WaitForSeconds(scroll_time);
-            if(id != scroll_id) { yield break; }
         }
         text_completed = true;
     }
