@@ -20,6 +20,8 @@ public abstract class Play : IDisposable
 		AudioController.music = string.Empty;
 		AdManager.Instance.shown.Clear();
 		Debug.show = false;
+		Screen.width = 750;
+		Screen.height = 1334;
 		ServerExamination.BaseURL = server.BaseURL;
 		host.output = log.Add;
 	}
