@@ -70,7 +70,12 @@ public abstract class Play : IDisposable
 	{
 		int dishes = game.dish_foods.Count(d => d.activeSelf);
 		int[] target = game.target_num.Take(dishes).Select(t => t.GetNowSpriteNum()).ToArray();
-		if(!right) target = new[] { 4 }.Concat(new int[dishes - 1]).ToArray();
+		if(!right)
+		{
+			int d = Array.FindIndex(target, t => t != 4);
+			target = new int[dishes];
+			target[d] = 4;
+		}
 		for(int d = 0; d < dishes; d++)
 		{
 			for(int n = 0; n < target[d]; n++) Tap(game.dish_foods[d].name);
