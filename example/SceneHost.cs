@@ -69,9 +69,11 @@ public partial class SceneHost
 		string[] parts = target.Split('.');
 		MonoBehaviour mb = parts.Length == 1 ? manager : Player.behaviours.FirstOrDefault(b => b.GetType().Name == parts[0]);
 		string method_name = parts[parts.Length - 1];
-		MethodInfo method = mb == null ? null : mb.GetType().GetMethods().FirstOrDefault(m => m.Name == method_name && m.GetParameters().Length == (arg == null ? 0 : 1));
+		int given = arg == null ? 0 : 1;
+		MethodInfo method = mb == null ? null : mb.GetType().GetMethods().FirstOrDefault(m => m.Name == method_name
+			&& m.GetParameters().Count(p => !p.IsOptional) <= given && given <= m.GetParameters().Length);
 		if(method == null) throw new ArgumentException("no button " + target);
-		object[] args = arg == null ? new object[0] : new object[] { Convert(arg, method.GetParameters()[0].ParameterType) };
+		object[] args = method.GetParameters().Select((p, i) => i < given ? Convert(arg, p.ParameterType) : p.DefaultValue).ToArray();
 		object result = method.Invoke(mb, args);
 		if(result is IEnumerator routine) mb.StartCoroutine(routine);
 		Frame();
