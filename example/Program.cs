@@ -8,6 +8,11 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		if(args.Length > 0 && args[0] == "samples")
+		{
+			Samples.Run();
+			return 0;
+		}
 		using(GameServer server = new GameServer())
 		{
 			ServerExamination.BaseURL = server.BaseURL;
