@@ -29,7 +29,6 @@ public class UI_Clear : MonoBehaviour {
     public IEnumerator ServerSend() {
         var form = new FormUrlEncodedContent(new Dictionary<string, string> {
             { "stage", stage_num.ToString() },
-            { "use_terminal", PlayerPrefs.GetString("use_terminal", string.Empty) },
         });
         var request = client.PostAsync(ServerExamination.BaseURL + "clear", form);
         yield return null;

@@ -7,7 +7,6 @@ using UnityEngine;
 public class WebViewObject : MonoBehaviour
 {
 	public string url;
-	public bool visible;
 	public int[] margins;
 
 	public void Init(Action<string> cb, bool transparent, string ua, Action<string> err, Action<string> ld, bool enable_wk)
@@ -22,7 +21,6 @@ public class WebViewObject : MonoBehaviour
 
 	public void SetVisibility(bool value)
 	{
-		visible = value;
 		Console.WriteLine("[webview] " + (value ? "shown" : "hidden"));
 	}
 

@@ -38,18 +38,16 @@ public class CommonTests : Play
 		Assert.True(Active("Sc01_Garbage_Open"));
 		Touch("Sc01_Garbage_Open");
 		Assert.False(Active("Sc01_Garbage_Open"));
-		Room(5);
-		Touch("Sc05_Drawer");
-		Touch("Sc05_Drawer_Close");
-		Assert.True(Active("Sc05_Drawer_Open"));
-		Tap("Btn_Back");
-		Assert.False(Active("Sc05_Drawer_Open"));
-		Room(7);
-		Touch("Sc07_Drawer");
-		Touch("Sc07_Drawer_Close");
-		Assert.True(Active("Sc07_Drawer_Open"));
-		Tap("Btn_Back");
-		Assert.False(Active("Sc07_Drawer_Open"));
+		foreach(int room in new[] { 5, 7 })
+		{
+			string drawer = "Sc0" + room + "_Drawer";
+			Room(room);
+			Touch(drawer);
+			Touch(drawer + "_Close");
+			Assert.True(Active(drawer + "_Open"));
+			Tap("Btn_Back");
+			Assert.False(Active(drawer + "_Open"));
+		}
 	}
 
 	[Fact]

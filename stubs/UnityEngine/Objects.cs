@@ -128,13 +128,6 @@ namespace UnityEngine
 			set { localPosition = parent_tf == null ? value : value - parent_tf.position; }
 		}
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		public Transform Find(string child_name)
 		{
 			return children.FirstOrDefault(c => c.name == child_name);
