@@ -13,11 +13,12 @@ public class UI_Text : MonoBehaviour {
     private IEnumerator scroll; // 送り中の表示
 
     /// <summary>
-    /// 文字送りを止める(送りを待っているTextRunも止まる)
+    /// 文字送りを止める(送りを待っているTextRunも止まる)。止めた行は表示済みとする
     /// </summary>
     public void StopScroll() {
         if(scroll != null) { SingletonMonoBehaviour<GameManager>.Instance.StopCoroutine(scroll); }
         scroll = null;
+        text_completed = true;
     }
 
     /// <summary>
@@ -45,7 +46,6 @@ public class UI_Text : MonoBehaviour {
     public void TextSkipShow(UILabel label, TextEvent text_event, int text_num) {
         StopScroll();
         label.text = SetLine(text_event, text_num);
-        text_completed = true;
     }
 
     // 行のギミックタグ(targetが"gimmic")を記録して本文を返す

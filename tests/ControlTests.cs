@@ -159,9 +159,19 @@ public class ControlTests : Play
 		Assert.True(Active("Btn_Back"));
 		Tap("Btn_Back");
 		Assert.Equal(string.Empty, up);
+		// A zoom while the last line is still typing: back closes the text, then the zoom.
 		Tap("Sc00_Poster");
-		Wait(1.5f);
-		Close();
+		Wait(1.05f);
+		Assert.False(game.ui.text.text_completed);
+		Tap("Item_Box_01");
+		Tap("Item_Box_01");
+		Assert.Equal("item_firework_01 description", text);
+		Wait(1);
+		Assert.Equal("item_firework_01 description", text);
+		Tap("Btn_Back");
+		Assert.Null(game.ui.text.now_event);
+		Tap("Btn_Back");
+		Assert.Equal(string.Empty, up);
 		Wait(2.5f);
 		Close();
 		Hold("item_firework_01");
