@@ -43,6 +43,7 @@ public class GameServer : IDisposable
 		string path = context.Request.Url.AbsolutePath.Substring("/nightmarket/".Length);
 		string body = string.Empty;
 		int status = 404;
+		Console.WriteLine("[server] " + context.Request.HttpMethod + " " + path);
 		if(context.Request.HttpMethod == "POST" && path == "clear")
 		{
 			string report = new StreamReader(context.Request.InputStream).ReadToEnd();
