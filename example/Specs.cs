@@ -142,12 +142,11 @@ public partial class SceneHost
 				foreach(GameObject q in m.questions.Concat(m.answer_label.Select(l => l.gameObject)).Append(m.question_label.gameObject)) q.transform.parent = m.st07_input_02_obj.transform;
 				for(int i = 1; i <= 3; i++) { string name = "BtnAnswer_0" + i; h.Bind(h.Find(name), () => m.InputAction02(name)); }
 				SoftKeyboard keyboard = m.st07_input_01_obj.AddComponent<SoftKeyboard>();
-				keyboard.input_label = h.Make("Keyboard_Label", keyboard.transform, true, typeof(UILabel)).GetComponent<UILabel>();
+				h.Fill(keyboard, "Keyboard_", h.sizes_now, new Dictionary<string, string>());
+				keyboard.input_label.transform.parent = keyboard.transform;
 				keyboard.init_text = "???";
 				keyboard.reset_flg = true;
 				keyboard.answer_text = new[] { "ANDON" };
-				typeof(SoftKeyboard).GetField("clear", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(keyboard, new UnityEvent());
-				typeof(SoftKeyboard).GetField("faild", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(keyboard, new UnityEvent());
 				Link(keyboard, "clear", m.InputClear01);
 				Link(keyboard, "faild", m.InputFaild01);
 				foreach(char c in "ABCDEFGHIJKLMNOPQRSTUVWXYZ") { string key = c.ToString(); h.Bind(h.Button("Key_" + key, keyboard.transform), () => keyboard.TextInput(key)); }

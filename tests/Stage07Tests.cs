@@ -34,12 +34,12 @@ public class Stage07Tests : Play
 		// An empty word fails and brings the placeholder back; the next key clears it.
 		Tap("Key_Check");
 		Assert.Equal("Stage 12", Line());
-		Assert.Equal("???", Obj("Keyboard_Label").GetComponent<UILabel>().text);
+		Assert.Equal("???", Obj("Keyboard_Input_Label").GetComponent<UILabel>().text);
 		Close();
 		Tap("St07_Door");
 		Next();
 		Type("ANDON");
-		Assert.Equal("ANDON", Obj("Keyboard_Label").GetComponent<UILabel>().text);
+		Assert.Equal("ANDON", Obj("Keyboard_Input_Label").GetComponent<UILabel>().text);
 		Tap("Key_Check");
 		Assert.Equal("St07_Gallery", up);
 		Assert.Equal("Stage 10", Line());
