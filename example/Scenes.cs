@@ -182,12 +182,7 @@ public partial class SceneHost
 		}
 		foreach(ItemData data in manager.item.item_setting.data) Make(data.sprite_name, up_root).transform.localPosition = new Vector3(100 + 10 * n++, 0, 0);
 		Transform Up(string name) { return common.Find(name); }
-		GameObject Obj(string name, Transform parent, bool active = true)
-		{
-			GameObject obj = Make(name, parent, active);
-			foreach(Type t in kit_3d) Add(obj, t);
-			return obj;
-		}
+		GameObject Obj(string name, Transform parent, bool active = true) { return Make(name, parent, active, kit_3d); }
 		up.sc00_faucet_open = new[] { Obj("Sc00_Faucet_Open", Up("Sc00_Sink"), false), Obj("Sc00_Faucet_Close", Up("Sc00_Sink")) };
 		up.sc00_handle_open = new[] { Obj("Sc00_Handle_Open", Up("Sc00_Sink"), false), Obj("Sc00_Handle_Close", Up("Sc00_Sink")) };
 		up.sc01_garbage_open = new[] { Obj("Sc01_Garbage_Open", Up("Sc01_Dust"), false), Obj("Sc01_Garbage_Close", Up("Sc01_Dust")) };
