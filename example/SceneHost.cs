@@ -54,6 +54,7 @@ public partial class SceneHost
 	{
 		GameObject obj = Find(name, true);
 		if(obj == null) return false;
+		obj = Reached(obj);
 		Collider col = obj.GetComponent<Collider>();
 		Collider2D col2d = obj.GetComponent<Collider2D>();
 		bool on = obj.activeInHierarchy && ((col != null && col.enabled) || (col2d != null && col2d.enabled));
@@ -61,6 +62,23 @@ public partial class SceneHost
 		Input.Tap(obj);
 		Frame();
 		return true;
+	}
+
+	/// <summary>
+	/// What the finger reaches with no geometry: the black screen while its collider is on; a room
+	/// object (3D, outside the close-ups) the room blocker while it is up; an object in the close-ups
+	/// the close-up blocker while that is up. UI widgets (2D) lie above both blockers.
+	/// </summary>
+	GameObject Reached(GameObject obj)
+	{
+		if(manager == null) return obj;
+		Collider2D black = manager.ui.top_fade.GetComponent<Collider2D>();
+		if(black.enabled && black.gameObject.activeInHierarchy) return black.gameObject;
+		if(obj.GetComponent<Collider>() == null) return obj;
+		Transform t = obj.transform;
+		while(t != null && t != manager.up_screen.transform) t = t.parent;
+		GameObject blocker = t == null ? manager.screen.blocker : manager.up_screen.blocker;
+		return blocker.activeInHierarchy ? blocker : obj;
 	}
 
 	/// <summary>A UI button: a public method of the manager, or of the first component of the named type.</summary>

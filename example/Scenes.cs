@@ -94,6 +94,9 @@ public partial class SceneHost
 		};
 		Bind(tool.bottom.btn_tap, btn.BtnText);
 		Bind(tool.bottom.btn_back, btn.BtnBack);
+		// Hidden, as UI_Toolbar.Init leaves them, for the scenes that never run it.
+		tool.bottom.btn_tap.SetActive(false);
+		tool.bottom.btn_back.SetActive(false);
 		GameObject move = Make("Move", bottom);
 		tool.move = new UI_Toolbar.Move { obj = move, btn_left = Button("Btn_Left", move.transform), btn_right = Button("Btn_Right", move.transform), btn_center = Button("Btn_Center", move.transform) };
 		Bind(tool.move.btn_left, () => btn.BtnMove("left"));
@@ -112,6 +115,7 @@ public partial class SceneHost
 		ui.menu = Make("Menu", t).AddComponent<UI_Menu>();
 		ui.menu.obj = Make("Menu_Panel", ui.menu.transform, false);
 		ui.menu.close = Button("Btn_Menu_Close", ui.menu.obj.transform);
+		Bind(ui.menu.close, manager.MenuClose);
 		ui.menu.st_num_01 = Make("Menu_Stage_Num", ui.menu.obj.transform).AddComponent<UISprite>();
 		ui.joint = Make("Joint", t).AddComponent<UI_Joint>();
 		ui.joint.obj = Make("Joint_Panel", ui.joint.transform, false);
@@ -141,6 +145,8 @@ public partial class SceneHost
 
 		ui.mid_fade = Fader("Mid_Fade", t);
 		ui.top_fade = Fader("Top_Fade", t);
+		// The black screen's collider: on at the start, as the scene opens black.
+		Add<Collider2D>(ui.top_fade.gameObject);
 		ui.text_dl = Make("HintTextDL", t).AddComponent<HintTextDL>();
 	}
 

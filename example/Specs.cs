@@ -34,10 +34,10 @@ public partial class SceneHost
 		Link(dial, "faild", faild);
 	}
 
-	/// <summary>The skewer mini-game: its dishes as buttons, its start panel, clear and faild.</summary>
-	void MiniGame(St06_MiniGame game, Action clear, Action faild)
+	/// <summary>The skewer mini-game: its dishes as buttons in its close-up, its start panel, clear and faild.</summary>
+	void MiniGame(St06_MiniGame game, string up, Action clear, Action faild)
 	{
-		for(int i = 0; i < game.dish_foods.Length; i++) { int num = i; Bind(game.dish_foods[i], () => game.BtnSetFood(num)); }
+		for(int i = 0; i < game.dish_foods.Length; i++) { int num = i; Bind(game.dish_foods[i], () => game.BtnSetFood(num)); game.dish_foods[i].transform.parent = up_root.Find(up); }
 		foreach(GameObject obj in game.foods.Concat(game.sign).Append(game.kira).Append(game.tuto_start)) obj.SetActive(false);
 		Link(game, "clear", clear);
 		Link(game, "faild", faild);
@@ -108,6 +108,7 @@ public partial class SceneHost
 				// The dish lies in the first drawer, the chopsticks in the locked second one.
 				m.st06_dish.transform.parent = m.st06_drawer_01[0].transform;
 				m.st06_chop.transform.parent = m.st06_drawer_02[0].transform;
+				h.Find("St06_Kushiya_Cook").transform.parent = h.up_root.Find("St06_Kushiya_Inside");
 				int[] order = { 3, 1, 2, 0, 4 };
 				for(int i = 0; i < m.st06_change_kushi.Length; i++)
 				{
@@ -119,7 +120,7 @@ public partial class SceneHost
 				m.st06_minigame.game_norma = 12;
 				m.st06_minigame.add_dish_01 = 6;
 				m.st06_minigame.add_dish_02 = 10;
-				h.MiniGame(m.st06_minigame, m.MiniGameClear01, m.MiniGameFaild01);
+				h.MiniGame(m.st06_minigame, "St06_MiniGame", m.MiniGameClear01, m.MiniGameFaild01);
 				h.Lock(m.st06_input_02, "2031", m.InputAction02, m.InputClear02, m.InputFaild02);
 			},
 		},
@@ -158,7 +159,7 @@ public partial class SceneHost
 			type = typeof(Manager08),
 			sizes = "st08_ohineri:3 st08_tanukichi:3 st08_ame:4 st08_book_page:4 sc00_light:6 input_objs:3",
 			names = "st08_ohineri[0]=St08_Ohineri_02 st08_ohineri[1]=St08_Ohineri_01 st08_neko[0]=St08_Neko st08_tanukichi[0]=St08_Tanukichi",
-			extra = "St08_Guide St08_Uriko St08_Kusuri St08_Kushiya 7:Sc07_Stage Up_Ohineri_01 Up_Book_02 St08_Osen St08_Ama Btn_Yes Btn_No",
+			extra = "St08_Guide St08_Uriko St08_Kusuri St08_Kushiya 7:Sc07_Stage Up_Ohineri_01 Up_Book_02 St08_Osen St08_Ama",
 			ups = "St08_Open_Book St08_Open_Ohineri Sc07_Counter Sc07_Stage St08_LastFirework",
 			off = "St08_Ohineri_01 St08_Ohineri_03 St08_Neko_02 St08_Tanukichi_03 St08_Kushi Sc07_Counter St08_Book_Page_03 St08_Book_Page_04 "
 				+ "Order_Obj Order_Base Order_Text Btn_Order",
@@ -171,10 +172,12 @@ public partial class SceneHost
 				m.st08_origami[1].transform.parent = m.up_screen.sc07_drawer_open[0].transform;
 				h.Find("Up_Ohineri_01").transform.parent = h.Find("item_ohineri_01").transform;
 				h.Find("Up_Book_02").transform.parent = h.Find("item_book_02").transform;
+				foreach(GameObject page in m.st08_book_page) page.transform.parent = h.up_root.Find("St08_Open_Book");
 				for(int i = 1; i <= 3; i++) { int page = i; h.Bind(m.st08_book_page[i], () => m.NextPage(page)); }
-				foreach(string b in Words("Btn_Yes Btn_No")) h.Find(b).transform.parent = m.btn_order.transform;
-				h.Bind(h.Find("Btn_Yes"), m.BtnYes);
-				h.Bind(h.Find("Btn_No"), m.BtnNo);
+				// The answer screen: its parts under order_obj, its buttons UI.
+				foreach(GameObject part in new[] { m.order_base, m.order_text, m.btn_order }) part.transform.parent = m.order_obj.transform;
+				h.Bind(h.Button("Btn_Yes", m.btn_order.transform), m.BtnYes);
+				h.Bind(h.Button("Btn_No", m.btn_order.transform), m.BtnNo);
 				h.Lock(m.st08_input_01, "123", m.InputAction01, m.InputClear01, m.InputFaild01);
 				h.Lock(m.st08_input_02, "321", m.InputAction02, m.InputClear02, m.InputFaild02);
 			},
@@ -188,11 +191,11 @@ public partial class SceneHost
 		["Mini"] = new Spec
 		{
 			type = typeof(MiniManager), sizes = mini_sizes, ups = "MiniGame",
-			off = "Clear_Eazy Clear_Normal Clear_Hard",
+			off = "Clear_Eazy Clear_Normal Clear_Hard Tuto_Show",
 			setup = h =>
 			{
 				MiniManager m = h.M<MiniManager>();
-				h.MiniGame(m.minigame, m.MiniGameClear, m.MiniGameFaild);
+				h.MiniGame(m.minigame, "MiniGame", m.MiniGameClear, m.MiniGameFaild);
 			},
 		},
 	};

@@ -38,6 +38,7 @@ public class CommonTests : Play
 		Assert.True(Active("Sc01_Garbage_Open"));
 		Touch("Sc01_Garbage_Open");
 		Assert.False(Active("Sc01_Garbage_Open"));
+		Tap("Btn_Back");
 		foreach(int room in new[] { 5, 7 })
 		{
 			string drawer = "Sc0" + room + "_Drawer";
@@ -62,6 +63,8 @@ public class CommonTests : Play
 		Close();
 		Tap("Btn_Back");
 		Room(1);
+		Wait(3);
+		Close();
 		Touch("Sc01_Dust");
 		Touch("Sc01_Garbage_Close");
 		Assert.Equal("Common_02 8", Line());
@@ -145,7 +148,7 @@ public class CommonTests : Play
 		Assert.Contains("レクタングル", AdManager.Instance.shown);
 		Assert.DoesNotContain("下段バナー", AdManager.Instance.shown);
 		Assert.True(game.screen.blocker.activeSelf);
-		host.Press("MenuClose");
+		Tap("Btn_Menu_Close");
 		Assert.False(Active("Menu_Panel"));
 		Assert.DoesNotContain("レクタングル", AdManager.Instance.shown);
 		Assert.Contains("下段バナー", AdManager.Instance.shown);

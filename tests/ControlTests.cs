@@ -69,7 +69,7 @@ public class ControlTests : Play
 		Assert.Equal(2, game.screen.now_screen);
 		Tap("Btn_Menu");
 		Assert.True(Active("Menu_Panel"));
-		host.Press("MenuClose");
+		Tap("Btn_Menu_Close");
 		// The text and back buttons: held by the bottom limiter as well.
 		Tap("St06_Guide");
 		game.btn.bottom_limiter = true;
@@ -81,6 +81,26 @@ public class ControlTests : Play
 		game.btn.AllBtnLimiter(false);
 		Tap("Btn_Back");
 		Assert.Equal(string.Empty, up);
+	}
+
+	[Fact]
+	public void Taps_ReachNothingUnderTheBlackScreenOrABlocker()
+	{
+		Load("Stage01", 1);
+		Tap("Btn_Menu");
+		Assert.False(Active("Menu_Panel"));
+		Wait(5);
+		// The intro's text holds the room; a text in a close-up holds the close-up.
+		Tap("Sc00_Sink");
+		Assert.Equal("TextUp", up);
+		Close();
+		Tap("Sc00_Sink");
+		Wait(0.1f);
+		Tap("Sc00_Faucet_Close");
+		Wait(0.1f);
+		Tap("Sc00_Handle_Close");
+		Assert.Equal("Common_01 4", Line());
+		Assert.False(Active("Sc00_Handle_Open"));
 	}
 
 	[Fact]

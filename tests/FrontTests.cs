@@ -71,7 +71,7 @@ public class FrontTests : Play
 	{
 		PlayerPrefs.SetInt("ClearStage6", 1);
 		PlayerPrefs.SetInt("stselect_showrate", 100);
-		Load("Select");
+		Load("Select", 2.1f);
 		Assert.Equal(1, AdInterstitial.Instance.shown_count - shown_before);
 		Assert.True(Obj("BtnStage01").GetComponent<Collider2D>().enabled);
 		Assert.False(Obj("BtnStage02").GetComponent<Collider2D>().enabled);

@@ -11,6 +11,7 @@ public class MiniTests : Play
 	{
 		Load("Mini", 5);
 		Assert.True(Active("Minigame_Tuto_Start"));
+		Assert.False(Active("Tuto_Show"));
 		host.Press("BtnTutoClose");
 		Assert.True(Active("Tuto_Show"));
 		Assert.False(Active("Minigame_Tuto_Start"));

@@ -83,6 +83,7 @@ public class Stage01Tests : Play
 		Assert.Equal("Item_02 0", Line());
 		Next();
 		Assert.True(game.item.ItemHaving("item_foods_01"));
+		Line();
 		Close();
 		Tap("Btn_Back");
 		Hold("item_foods_01");

@@ -59,10 +59,12 @@ public class Stage06Tests : Play
 		Tap("St06_Chop");
 		Close();
 		Back();
+		Tap("St06_Kushiya");
 		Hold("item_chop_02");
 		Tap("St06_Kushiya_Cook");
 		Next();
 		Assert.True(game.item.ItemHaving("item_paperbag_02"));
+		Line();
 		Close();
 		Back();
 		Room(1);

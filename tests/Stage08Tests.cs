@@ -148,6 +148,7 @@ public class Stage08Tests : Play
 			Assert.Equal("ending", AudioController.music);
 			Close();
 		}
+		Assert.False(Active("Btn_Yes"));
 		Assert.Equal(ending, PlayerPrefs.GetInt("Ending"));
 		Wait(2.1f);
 		Assert.Equal("Ending", scene);
