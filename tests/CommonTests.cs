@@ -72,6 +72,24 @@ public class CommonTests : Play
 	}
 
 	[Fact]
+	public void Taps_ReachNothingUnderTheBlackScreenOrABlocker()
+	{
+		Load("Stage01", 1);
+		Tap("Btn_Menu");
+		Assert.False(Active("Menu_Panel"));
+		Wait(5);
+		// The intro's text holds the room; a text in a close-up holds the close-up.
+		Tap("Sc00_Sink");
+		Assert.Equal("TextUp", up);
+		Close();
+		Touch("Sc00_Sink");
+		Touch("Sc00_Faucet_Close");
+		Tap("Sc00_Handle_Close");
+		Assert.Equal("Common_01 4", Line());
+		Assert.False(Active("Sc00_Handle_Open"));
+	}
+
+	[Fact]
 	public void Frog_SleepsWakesAndSleepsAgainOnAMove()
 	{
 		Load("Stage00", 6);
