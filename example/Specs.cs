@@ -18,18 +18,24 @@ public partial class SceneHost
 		if(obj.GetComponent<Collider2D>() != null) obj.GetComponent<Collider2D>().enabled = enabled;
 	}
 
+	/// <summary>Objects that lie in a close-up: taps reach them there, under its blocker.</summary>
+	void Into(string up, params GameObject[] objs)
+	{
+		foreach(GameObject obj in objs) obj.transform.parent = up_root.Find(up);
+	}
+
 	static void Link(object owner, string field, Action call)
 	{
 		((UnityEvent)owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(owner)).AddListener(call);
 	}
 
-	/// <summary>A dial lock: its answer, its dials as buttons, its clear and faild.</summary>
+	/// <summary>A dial lock: its answer, its dials on it as buttons, its clear and faild.</summary>
 	void Lock(MonoBehaviour dial, string answer, Action<int> input, Action clear, Action faild)
 	{
 		dial.GetType().GetField("answer_text").SetValue(dial, answer);
 		dial.GetType().GetField("input_max").SetValue(dial, 4);
 		GameObject[] dials = (GameObject[])dial.GetType().GetField("input_objs", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dial);
-		for(int i = 0; i < dials.Length; i++) { int num = i; Bind(dials[i], () => input(num)); }
+		for(int i = 0; i < dials.Length; i++) { int num = i; Bind(dials[i], () => input(num)); dials[i].transform.parent = dial.transform; }
 		Link(dial, "clear", clear);
 		Link(dial, "faild", faild);
 	}
@@ -37,7 +43,8 @@ public partial class SceneHost
 	/// <summary>The skewer mini-game: its dishes as buttons in its close-up, its start panel, clear and faild.</summary>
 	void MiniGame(St06_MiniGame game, string up, Action clear, Action faild)
 	{
-		for(int i = 0; i < game.dish_foods.Length; i++) { int num = i; Bind(game.dish_foods[i], () => game.BtnSetFood(num)); game.dish_foods[i].transform.parent = up_root.Find(up); }
+		for(int i = 0; i < game.dish_foods.Length; i++) { int num = i; Bind(game.dish_foods[i], () => game.BtnSetFood(num)); }
+		Into(up, game.dish_foods);
 		foreach(GameObject obj in game.foods.Concat(game.sign).Append(game.kira).Append(game.tuto_start)) obj.SetActive(false);
 		Link(game, "clear", clear);
 		Link(game, "faild", faild);
@@ -108,7 +115,9 @@ public partial class SceneHost
 				// The dish lies in the first drawer, the chopsticks in the locked second one.
 				m.st06_dish.transform.parent = m.st06_drawer_01[0].transform;
 				m.st06_chop.transform.parent = m.st06_drawer_02[0].transform;
-				h.Find("St06_Kushiya_Cook").transform.parent = h.up_root.Find("St06_Kushiya_Inside");
+				// The stall view holds the cook, the two drawers and the dial lock over the second drawer.
+				m.st06_input_02.transform.parent = m.st06_input_obj_02.transform;
+				h.Into("St06_Kushiya_Inside", m.st06_drawer_01.Concat(m.st06_drawer_02).Append(m.st06_input_obj_02).Append(h.Find("St06_Kushiya_Cook")).ToArray());
 				int[] order = { 3, 1, 2, 0, 4 };
 				for(int i = 0; i < m.st06_change_kushi.Length; i++)
 				{
@@ -172,7 +181,11 @@ public partial class SceneHost
 				m.st08_origami[1].transform.parent = m.up_screen.sc07_drawer_open[0].transform;
 				h.Find("Up_Ohineri_01").transform.parent = h.Find("item_ohineri_01").transform;
 				h.Find("Up_Book_02").transform.parent = h.Find("item_book_02").transform;
-				foreach(GameObject page in m.st08_book_page) page.transform.parent = h.up_root.Find("St08_Open_Book");
+				h.Into("St08_Open_Book", m.st08_book_page);
+				// The counter holds the first origami, the dial lock and the drawer; the room has no drawer of its own here.
+				m.st08_input_01.transform.parent = m.st08_input_obj_01.transform;
+				h.Into("Sc07_Counter", m.st08_origami[0], m.st08_input_obj_01, m.up_screen.sc07_drawer_open[0], m.up_screen.sc07_drawer_open[1]);
+				h.Find("Sc07_Drawer", true).SetActive(false);
 				for(int i = 1; i <= 3; i++) { int page = i; h.Bind(m.st08_book_page[i], () => m.NextPage(page)); }
 				// The answer screen: its parts under order_obj, its buttons UI.
 				foreach(GameObject part in new[] { m.order_base, m.order_text, m.btn_order }) part.transform.parent = m.order_obj.transform;

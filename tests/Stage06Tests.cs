@@ -42,6 +42,9 @@ public class Stage06Tests : Play
 		Assert.Equal("Stage 12", Line());
 		Assert.False(Obj("St06_Change_Kushi_02").GetComponent<Collider>().enabled);
 		Close();
+		// The stall view: the drawers, the lock over the second one, and the cook.
+		Tap("St06_Kushiya");
+		Assert.Equal("St06_Kushiya_Inside", up);
 		Tap("St06_Drawer_Close_02");
 		Assert.False(Active("St06_Drawer_Open_02"));
 		foreach(int dial in new[] { 0, 0, 2, 2, 2, 3 }) Tap("St06_Input_02_Input_Objs_0" + (dial + 1));
@@ -49,17 +52,15 @@ public class Stage06Tests : Play
 		Wait(1.6f);
 		Assert.False(game.btn.bottom_limiter);
 		Assert.Equal("Common_01 6", Line());
-		Close();
-		Back();
 		Tap("St06_Drawer_Close_01");
 		Tap("St06_Dish");
 		Close();
 		Back();
+		Assert.Equal("St06_Kushiya_Inside", up);
 		Tap("St06_Drawer_Close_02");
 		Tap("St06_Chop");
 		Close();
 		Back();
-		Tap("St06_Kushiya");
 		Hold("item_chop_02");
 		Tap("St06_Kushiya_Cook");
 		Next();

@@ -38,14 +38,14 @@ public class Stage08Tests : Play
 		Tap("St08_Tanukichi");
 		Close();
 		Back();
-		Assert.True(Obj("Sc07_Counter").activeSelf);
+		Tap("Sc07_Counter");
+		Assert.Equal("Sc07_Counter", up);
 		Tap("St08_Origami_01");
 		Close();
 		Back();
-		Back();
+		Assert.Equal("Sc07_Counter", up);
 		Dials("St08_Input_01", 0, 1, 1, 2, 2, 2);
 		Assert.Equal("Common_01 0", Line());
-		Close();
 		Tap("Sc07_Drawer_Close");
 		Tap("St08_Origami_02");
 		Assert.True(game.item.ItemHaving("item_origami_02"));
