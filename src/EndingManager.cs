@@ -385,10 +385,10 @@ public class EndingManager : GameManager {
         end_backs[1].SetActive(true);
         end_backs[1].GetComponent<TweenAlpha>().PlayForward();
         yield return new WaitForSeconds(2f);
-        ui.tool.bottom.obj.SetActive(true);
         end_chara_01[1].SetActive(true);
         end_chara_01[1].GetComponent<TweenAlpha>().PlayForward();
         yield return new WaitForSeconds(2f);
+        ui.tool.bottom.obj.SetActive(true);
         UpscreenShow("TextUp", "upscreen");
         TextShow("Ending_03", 4);
     }

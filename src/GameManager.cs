@@ -1310,6 +1310,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		face_sprit.ChangeNum(0);
 		yield return new WaitForSeconds(0.1f);
 		face_sprit.ChangeNum(1);
+		yield return new WaitForSeconds(0.1f);
 		face_sprit.ChangeNum(0);
 		yield return new WaitForSeconds(0.1f);
 		face_sprit.ChangeNum(1);

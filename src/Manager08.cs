@@ -342,7 +342,7 @@ public class Manager08 : GameManager {
         TextShow ("Common_01",0) ;
     }
     public void GetOrigami03 () {
-        ItemUse ("item_book_01") ;
+        ItemUse ("item_book_02") ;
         ItemGet ("item_origami_03" , true) ;
         UpscreenClose () ;
         UpscreenShow ("item_origami_03", "item") ;

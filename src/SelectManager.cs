@@ -41,7 +41,7 @@ public class SelectManager : GameManager
 
 			btn_home.GetComponent<Collider2D>().enabled = false;
 
-			for (int i = 0; i < 7; i++)
+			for (int i = 0; i < 8; i++)
 				btn_stages[i].GetComponent<Collider2D>().enabled = false;
 		}
 	}
