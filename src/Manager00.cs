@@ -47,13 +47,13 @@ public class Manager00 : GameManager
 	{
 		base.Gimmic(obj3d, obj2d);
 
-		string tag3d = string.Empty;
-		string tag2d = string.Empty;
+		string name3d = string.Empty;
+		string name2d = string.Empty;
 
 		// 3Dオブジェクトについて.
 		if (obj3d != null)
 		{
-			switch ((tag3d = obj3d.name))
+			switch ((name3d = obj3d.name))
 			{
 			case "Sc00_Clear":
 				StartCoroutine(StageClear());
@@ -67,7 +67,7 @@ public class Manager00 : GameManager
 		// 2Dオブジェクトについて
 		if (obj2d != null)
 		{
-			switch ((tag2d = obj2d.name))
+			switch ((name2d = obj2d.name))
 			{
 			default:
 				break;

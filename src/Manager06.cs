@@ -538,29 +538,29 @@ public class Manager06 : GameManager
         // Two-tap swap. The first tap greys the skewer and disables its collider so it cannot also
         // be the second pick. The second tap swaps the two sprite numbers. For example, if slot 0
         // shows 3 and slot 2 shows 0, then after the swap slot 0 shows 0 and slot 2 shows 3.
-        SpriteRenderer sprt_num     = st06_change_kushi[num].GetComponent<SpriteRenderer>();
+        SpriteRenderer sprt_rend    = st06_change_kushi[num].GetComponent<SpriteRenderer>();
         SpriteController sprt_ctrl  = st06_change_kushi[num].GetComponent<SpriteController>();
         Collider collider           = st06_change_kushi[num].GetComponent<Collider>();
 
         if (selected_kushi == -1)
         {
             selected_kushi = num;
-            sprt_num.color = Color.gray;
+            sprt_rend.color = Color.gray;
             collider.enabled = false;
             TextClose();
         }
         else
         {
             SpriteController s_sprt_ctrl = st06_change_kushi[selected_kushi].GetComponent<SpriteController>();
-            SpriteRenderer s_sprt_num    = st06_change_kushi[selected_kushi].GetComponent<SpriteRenderer>();
+            SpriteRenderer s_sprt_rend   = st06_change_kushi[selected_kushi].GetComponent<SpriteRenderer>();
             Collider s_sprt_col          = st06_change_kushi[selected_kushi].GetComponent<Collider>();
 
-            int t_num = s_sprt_ctrl.GetNowSpriteNum();
-            int s_num = sprt_ctrl.GetNowSpriteNum();
+            int selected_num = s_sprt_ctrl.GetNowSpriteNum();
+            int tapped_num = sprt_ctrl.GetNowSpriteNum();
 
-            s_sprt_num.color  = Color.white;
-            sprt_ctrl.ChangeNum(t_num);
-            s_sprt_ctrl.ChangeNum(s_num);
+            s_sprt_rend.color = Color.white;
+            sprt_ctrl.ChangeNum(selected_num);
+            s_sprt_ctrl.ChangeNum(tapped_num);
             s_sprt_col.enabled = true;
             selected_kushi = -1;
 

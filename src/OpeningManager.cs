@@ -52,13 +52,13 @@ public class OpeningManager : GameManager
 	// ギミックによって実行.
 	protected override void Gimmic(Transform obj3d = null, Transform obj2d = null)
 	{
-		string tag3d = string.Empty;
-		string tag2d = string.Empty;
+		string name3d = string.Empty;
+		string name2d = string.Empty;
 
 		// 3Dオブジェクトについて.
 		if (obj3d != null)
 		{
-			switch ((tag3d = obj3d.name))
+			switch ((name3d = obj3d.name))
 			{
 			default:
 				break;
@@ -68,7 +68,7 @@ public class OpeningManager : GameManager
 		// 2Dオブジェクトについて
 		if (obj2d != null)
 		{
-			switch ((tag2d = obj2d.name))
+			switch ((name2d = obj2d.name))
 			{
 			default:
 				break;
