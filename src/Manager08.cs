@@ -18,17 +18,17 @@ public class Manager08 : GameManager {
     public GameObject[] st08_book_page ;
     [HideInInspector]
     public float ame_cnt ;
-    private int event_ototo = new int () ;
-    private int event_guide = new int () ;
-    private int event_neko = new int () ;
-    private int event_tanukichi = new int () ;
-    private int event_uriko = new int () ;
-    private int event_kusuri = new int () ;
-    private int event_fortuneteller = new int () ;
-    private int event_osen = new int () ;
-    private int event_kushiya = new int () ;
-    private int check_asagao = new int () ;
-    private int make_asagao = new int () ;
+    private int event_ototo = 0 ;
+    private int event_guide = 0 ;
+    private int event_neko = 0 ;
+    private int event_tanukichi = 0 ;
+    private int event_uriko = 0 ;
+    private int event_kusuri = 0 ;
+    private int event_fortuneteller = 0 ;
+    private int event_osen = 0 ;
+    private int event_kushiya = 0 ;
+    private int check_asagao = 0 ;
+    private int make_asagao = 0 ;
     public St08_Input_02 st08_input_01 ;
     public GameObject st08_input_obj_01 ;
     private IEnumerator invoke_check_01 ;

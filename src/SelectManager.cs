@@ -34,8 +34,7 @@ public class SelectManager : GameManager
 		{
 			AudioController.Play("btn_start");
 
-			string st_num = string.Empty;
-			st_num = obj.name.Replace("BtnStage", string.Empty);
+			string st_num = obj.name.Replace("BtnStage", string.Empty);
 
 			StartCoroutine(SceneMove("Stage" + st_num, ui.top_fade.FadeIn(2.0f, 0.0f)));
 

@@ -120,7 +120,7 @@ public class UI_Character : MonoBehaviour {
         // Null is allowed and means no portrait is lit.
         if(chara_sprt == null) { return; }
         // Colour is reset to opaque white, removing any tint or transparency.
-        chara_sprt.color = new Color(1f, 1f, 1f, 1f);
+        chara_sprt.color = Color.white;
     }
 
     /// <summary>
